@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no code of its own; ScriptFinder looks up instances of this type.
+/// </summary>
+public class PluginSetupScript : MonoBehaviour {
+}
