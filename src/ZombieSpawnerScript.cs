@@ -66,7 +66,7 @@ public class ZombieSpawnerScript : MonoBehaviour {
 
 
 	//Spawn a specific zombie type
-	public void SpawnZombie(ZombieScript.ZombieType zType)
+	public void SpawnZombie(ZombieScript.ZombieType zType = ZombieScript.ZombieType.Normal)
 	{
 		//Get a pooled zombie
 		ZombiePoolScript zpScript = zombiePool.GetComponent<ZombiePoolScript>();
