@@ -117,12 +117,14 @@ namespace UnityEngine
             get
             {
                 double X = x, Y = y, Z = z, W = w;
-                double m02 = 2 * (X * Z + W * Y), m12 = 2 * (Y * Z - W * X), m22 = 1 - 2 * (X * X + Y * Y);
-                double m10 = 2 * (X * Y + W * Z), m11 = 1 - 2 * (X * X + Z * Z);
-                double m00 = 1 - 2 * (Y * Y + Z * Z), m20 = 2 * (X * Z - W * Y);
-                double cx = Math.Sqrt(m02 * m02 + m22 * m22), ex = Math.Atan2(-m12, cx), ey, ez;
-                if (cx > 1e-6) { ey = Math.Atan2(m02, m22); ez = Math.Atan2(m10, m11); }
-                else { ey = Math.Atan2(-m20, m00); ez = 0; } // gimbal lock: all of the turn goes to y
+                double m00 = 1 - 2 * (Y * Y + Z * Z), m01 = 2 * (X * Y - W * Z);
+                double m10 = 2 * (X * Y + W * Z), m11 = 1 - 2 * (X * X + Z * Z), m12 = 2 * (Y * Z - W * X);
+                double m20 = 2 * (X * Z - W * Y), m21 = 2 * (Y * Z + W * X);
+                // R = Ry Rx Rz: x and z from the middle row; y from R * Rz^-1 = Ry Rx, which stays exact near
+                // gimbal lock (there z is 0 and y takes all of the turn).
+                double cx = Math.Sqrt(m10 * m10 + m11 * m11), ex = Math.Atan2(-m12, cx);
+                double ez = cx > 1e-6 ? Math.Atan2(m10, m11) : 0, cz = Math.Cos(ez), sz = Math.Sin(ez);
+                double ey = Math.Atan2(-(m20 * cz - m21 * sz), m00 * cz - m01 * sz);
                 return new Vector3(Wrap((float)(ex * 180 / Math.PI)), Wrap((float)(ey * 180 / Math.PI)), Wrap((float)(ez * 180 / Math.PI)));
             }
             set { this = Euler(value); }
@@ -216,11 +218,8 @@ namespace UnityEngine
         public const float Infinity = float.PositiveInfinity;
 
         public static float Abs(float f) { return Math.Abs(f); }
-        public static int Abs(int i) { return Math.Abs(i); }
         public static float Min(float a, float b) { return a < b ? a : b; }
-        public static int Min(int a, int b) { return a < b ? a : b; }
         public static float Max(float a, float b) { return a > b ? a : b; }
-        public static int Max(int a, int b) { return a > b ? a : b; }
         public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
         public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
         public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
@@ -286,6 +285,5 @@ namespace UnityEngine
         public Vector3 origin { get; set; }
         public Vector3 direction { get { return m_direction; } set { m_direction = value.normalized; } }
         public Vector3 GetPoint(float distance) { return origin + m_direction * distance; }
-        public override string ToString() { return "Origin: " + origin + ", Dir: " + direction; }
     }
 }
