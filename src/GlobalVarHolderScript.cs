@@ -48,8 +48,6 @@ public class GlobalVarHolderScript : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		// Cleared data leaves nothing equipped: the free shuriken comes back.
-		EquipFreeShuriken();
 		SavePrefs();
 	}
 
@@ -99,9 +97,9 @@ public class GlobalVarHolderScript : MonoBehaviour {
 	}
 
 	public GameObject GetEquippedShuriken () {
-		EquipFreeShuriken();
 		GameObject prefab = Resources.Load("Prefabs/Shurikens/" + equipThrownObj) as GameObject;
-		// An equipped item with no shuriken prefab (a spell's name) throws the free shuriken.
+		// Nothing equipped (cleared data), or an item with no shuriken prefab (a spell's name), throws
+		// the free shuriken.
 		if(prefab == null) {
 			prefab = Resources.Load("Prefabs/Shurikens/" + freeShuriken) as GameObject;
 		}
