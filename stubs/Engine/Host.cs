@@ -114,7 +114,7 @@ namespace UnityEngine
 		public static void Quit()
 		{
 			foreach (Component c in components.ToArray())
-				if (c is MonoBehaviour && !c.destroyed) Call(c, "OnApplicationQuit", null);
+				if (Live(c)) Call(c, "OnApplicationQuit", null);
 			PlayerPrefs.Save();
 		}
 
