@@ -16,7 +16,7 @@ static class Program
 		Scenes.Register();
 		Host.LoadScene(0);
 		Host.Run(0.5f);
-		Console.WriteLine("Ninjas vs Zombies: " + Application.loadedLevelName + " loaded. " + Help);
+		Console.WriteLine(Application.loadedLevelName + " loaded. " + Help);
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
