@@ -236,6 +236,8 @@ public static class Scenes
 	static void Menu()
 	{
 		var cam = MainCamera(0, 0, -20);
+		cam.camera.orthographic = true;
+		cam.camera.orthographicSize = 11.5f;
 		GuiCameraAndGvh();
 		Doors(0, 0, -5);
 		var water = Obj("WaterContainer", null, 0, -10, 5);
