@@ -623,6 +623,10 @@ public static class Scenes
 			var tm = t.AddComponent<TargetMovementScript>();
 			tm.moveInc = 5;
 			tm.popupDuration = 6;
+			// The third target walks left and back on alternate pops.
+			tm.walkLeft = i == 2;
+			tm.walkDist = 4;
+			tm.walkSpeed = 2;
 			t.AddComponent<ReverseRotationScript>();
 			made.Add(t);
 		}
