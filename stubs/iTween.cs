@@ -10,7 +10,7 @@ public class iTween : MonoBehaviour
 {
 	public enum EaseType { linear, easeInSine, easeInOutSine, easeInOutCubic, easeInOutQuart, easeOutExpo, easeInOutExpo,
 		easeInBack, easeOutBack, easeOutBounce, easeInOutBounce }
-	public enum LoopType { none, loop, pingPong }
+	public enum LoopType { none, pingPong }
 
 	public string type, _name;
 	public bool isRunning;
@@ -21,7 +21,7 @@ public class iTween : MonoBehaviour
 	EaseType ease;
 	LoopType loop;
 	Vector3[] path; float[] dist;          // move: points and cumulative lengths
-	Vector3 from3, to3, amount;            // scale / value / punch
+	Vector3 from3, to3, amount;            // scale / punch
 	Color fromC, toC; float fromF, toF;    // value / colour
 	Renderer[] rends; Color[] rendFrom;    // colour
 	Quaternion rest;                       // punch
@@ -62,10 +62,8 @@ public class iTween : MonoBehaviour
 		t._name = args["name"] as string;
 		t.time = F(args, "time", 1f);
 		t.wait = F(args, "delay", 0f);
-		object ez = args["easetype"];
-		t.ease = ez is string s ? (EaseType)Enum.Parse(typeof(EaseType), s, true) : ez != null ? (EaseType)ez : EaseType.easeOutExpo;
-		object lt = args["looptype"];
-		t.loop = lt is string ls ? (LoopType)Enum.Parse(typeof(LoopType), ls, true) : lt != null ? (LoopType)lt : LoopType.none;
+		t.ease = args["easetype"] != null ? (EaseType)args["easetype"] : EaseType.easeOutExpo;
+		t.loop = args["looptype"] != null ? (LoopType)args["looptype"] : LoopType.none;
 		t.realTime = args["ignoretimescale"] is bool b && b;
 		t.lastTime = t.realTime ? Time.realtimeSinceStartup : Time.time;
 		if (t.wait <= 0) t.Begin();
@@ -110,7 +108,6 @@ public class iTween : MonoBehaviour
 			case "value":
 				object f = args["from"], t = args["to"];
 				if (f is Color) { fromC = (Color)f; toC = (Color)t; }
-				else if (f is Vector3) { from3 = (Vector3)f; to3 = (Vector3)t; }
 				else { fromF = Convert.ToSingle(f); toF = Convert.ToSingle(t); }
 				break;
 			case "color":
@@ -148,7 +145,7 @@ public class iTween : MonoBehaviour
 		}
 		elapsed += dt;
 		if (loop != LoopType.none && time > 0)
-			while (elapsed >= time) { elapsed -= time; if (loop == LoopType.pingPong) back = !back; }
+			while (elapsed >= time) { elapsed -= time; back = !back; }
 		float p = time > 0 ? Mathf.Min(elapsed / time, 1f) : 1f;
 		Apply(back ? 1f - p : p);
 		if (p >= 1f && loop == LoopType.none)
@@ -169,7 +166,7 @@ public class iTween : MonoBehaviour
 			case "scale": transform.localScale = Lerp(from3, to3, u); break;
 			case "value":
 				if (!(args["onupdate"] is string ou)) break;
-				object v = args["from"] is Color ? Lerp(fromC, toC, u) : args["from"] is Vector3 ? Lerp(from3, to3, u) : (object)(fromF + (toF - fromF) * u);
+				object v = args["from"] is Color ? Lerp(fromC, toC, u) : (object)(fromF + (toF - fromF) * u);
 				gameObject.SendMessage(ou, v, SendMessageOptions.DontRequireReceiver);
 				break;
 			case "color":

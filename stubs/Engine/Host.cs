@@ -47,7 +47,7 @@ namespace UnityEngine
 			invokes.Clear(); coroutines.Clear(); resources.Clear(); scenes.Clear(); Log.Clear();
 			building = false; pendingLevel = null; fixedTime = 0f; prefsPath = null; LastUrl = null;
 			Time.time = Time.realtimeSinceStartup = Time.deltaTime = 0f;
-			Time.timeScale = 1f; Time.frameCount = 0;
+			Time.timeScale = 1f;
 			Input.Clear(); Input.mouseButton = false; Input.mousePosition = Vector3.zero;
 			Screen.width = 1024; Screen.height = 768;
 			PlayerPrefs.values.Clear();
@@ -125,7 +125,6 @@ namespace UnityEngine
 
 		public static void Step(float realDt = 1f / 60f)
 		{
-			Time.frameCount++;
 			Time.realtimeSinceStartup += realDt;
 			Time.deltaTime = realDt * Time.timeScale;
 			Time.time += Time.deltaTime;
@@ -264,10 +263,9 @@ namespace UnityEngine
 		public static float realtimeSinceStartup { get; internal set; }
 		public static float timeScale { get; set; } = 1f;
 		public static float fixedDeltaTime { get { return 0.02f; } }
-		public static int frameCount { get; internal set; }
 	}
 
-	public enum KeyCode { None, Escape, Menu, Space, Return }
+	public enum KeyCode { None, Escape, Menu }
 
 	public static class Input
 	{
@@ -362,7 +360,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Write(message); }
-		public static void LogWarning(object message) { Write("Warning: " + message); }
 		public static void LogError(object message) { Write("Error: " + message); }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0f) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0f) { }

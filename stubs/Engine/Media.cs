@@ -33,7 +33,6 @@ namespace UnityEngine
 			}
 			set { shared = value; instanced = true; }
 		}
-		public Material sharedMaterial { get { return shared; } set { shared = value; instanced = false; } }
 
 		internal override void OnCloned() { instanced = false; }
 	}

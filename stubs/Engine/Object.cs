@@ -70,12 +70,6 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		public static Object FindObjectOfType(Type type)
-		{
-			Object[] all = FindObjectsOfType(type);
-			return all.Length > 0 ? all[0] : null;
-		}
-
 		internal static void DestroyNow(Object obj)
 		{
 			if (IsNull(obj)) return;
@@ -272,7 +266,6 @@ namespace UnityEngine
 		}
 		public void CancelInvoke() { Host.invokes.RemoveAll(i => i.owner == (object)this); }
 		public void CancelInvoke(string methodName) { Host.invokes.RemoveAll(i => i.owner == (object)this && i.method == methodName); }
-		public bool IsInvoking(string methodName) { return Host.invokes.Exists(i => i.owner == (object)this && i.method == methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
@@ -282,7 +275,6 @@ namespace UnityEngine
 			Host.Advance(co);
 			return co;
 		}
-		public void StopAllCoroutines() { Host.coroutines.RemoveAll(c => c.owner == (object)this); }
 	}
 
 	// Instantiate: clones a hierarchy with its components, pointing references into the original hierarchy
