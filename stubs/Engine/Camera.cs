@@ -7,7 +7,6 @@ namespace UnityEngine
         public bool orthographic;
         public float orthographicSize = 5f;
         public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000f;
 
         public float aspect { get { return Screen.width / (float)Screen.height; } }
 
@@ -19,17 +18,23 @@ namespace UnityEngine
                 foreach (Object o in Object.FindObjectsOfType(typeof(Camera)))
                 {
                     var c = (Camera)o;
-                    if (c != null && c.enabled && c.gameObject.activeInHierarchy && c.gameObject.tag == "MainCamera") return c;
+                    if (c.enabled && c.gameObject.tag == "MainCamera") return c;
                 }
                 return null;
             }
+        }
+
+        // Half the height of the view at that depth along forward.
+        float HalfHeight(float depth)
+        {
+            return orthographic ? orthographicSize : (float)System.Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * depth;
         }
 
         // Camera-space point (x right, y up, z along forward) seen at the screen point, at depth z.
         Vector3 ScreenToLocal(Vector3 screen, float depth)
         {
             float nx = screen.x / Screen.width * 2f - 1f, ny = screen.y / Screen.height * 2f - 1f;
-            float halfH = orthographic ? orthographicSize : (float)System.Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * depth;
+            float halfH = HalfHeight(depth);
             return new Vector3(nx * halfH * aspect, ny * halfH, depth);
         }
 
@@ -51,7 +56,7 @@ namespace UnityEngine
         {
             Transform t = transform;
             Vector3 l = Quaternion.Inverse(t.rotation) * (position - t.position);
-            float halfH = orthographic ? orthographicSize : (float)System.Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * l.z;
+            float halfH = HalfHeight(l.z);
             return new Vector3((l.x / (halfH * aspect) + 1f) * 0.5f * Screen.width, (l.y / halfH + 1f) * 0.5f * Screen.height, l.z);
         }
     }

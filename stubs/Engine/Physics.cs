@@ -13,7 +13,7 @@ namespace UnityEngine
         // The point of the shape nearest to p (p itself when inside).
         internal abstract Vector3 ClosestPoint(Vector3 p);
         // Distance along the unit direction d to the surface; false when missed or when o is inside.
-        internal abstract bool RaycastShape(Vector3 o, Vector3 d, out float distance, out Vector3 normal);
+        internal abstract bool RaycastShape(Vector3 o, Vector3 d, out float distance);
     }
 
     public class BoxCollider : Collider
@@ -41,13 +41,12 @@ namespace UnityEngine
             return c + rot * l;
         }
 
-        internal override bool RaycastShape(Vector3 o, Vector3 d, out float distance, out Vector3 normal)
+        internal override bool RaycastShape(Vector3 o, Vector3 d, out float distance)
         {
-            distance = 0; normal = Vector3.zero;
+            distance = 0;
             Quaternion rot = Rotation, inv = Quaternion.Inverse(rot);
             Vector3 h = HalfExtents, lo = inv * (o - WorldCenter), ld = inv * d;
             float tNear = float.NegativeInfinity, tFar = float.PositiveInfinity;
-            int axis = -1;
             for (int i = 0; i < 3; i++)
             {
                 if (Math.Abs(ld[i]) < 1e-12f)
@@ -57,15 +56,12 @@ namespace UnityEngine
                 }
                 float t1 = (-h[i] - lo[i]) / ld[i], t2 = (h[i] - lo[i]) / ld[i];
                 if (t1 > t2) { float t = t1; t1 = t2; t2 = t; }
-                if (t1 > tNear) { tNear = t1; axis = i; }
+                if (t1 > tNear) tNear = t1;
                 if (t2 < tFar) tFar = t2;
                 if (tNear > tFar) return false;
             }
-            if (axis < 0 || tNear < 0) return false; // behind, or the origin is inside
-            Vector3 n = Vector3.zero;
-            n[axis] = ld[axis] > 0 ? -1f : 1f;
+            if (float.IsNegativeInfinity(tNear) || tNear < 0) return false; // behind, or the origin is inside
             distance = tNear;
-            normal = rot * n;
             return true;
         }
     }
@@ -88,16 +84,15 @@ namespace UnityEngine
             return v.sqrMagnitude <= r * r ? p : c + v.normalized * r;
         }
 
-        internal override bool RaycastShape(Vector3 o, Vector3 d, out float distance, out Vector3 normal)
+        internal override bool RaycastShape(Vector3 o, Vector3 d, out float distance)
         {
-            distance = 0; normal = Vector3.zero;
+            distance = 0;
             Vector3 c = WorldCenter, m = o - c;
             float r = WorldRadius, cc = Vector3.Dot(m, m) - r * r;
             if (cc <= 0) return false; // the origin is inside
             float b = Vector3.Dot(m, d), disc = b * b - cc;
             if (b > 0 || disc < 0) return false;
             distance = -b - Mathf.Sqrt(disc);
-            normal = (o + d * distance - c).normalized;
             return true;
         }
     }
@@ -106,25 +101,20 @@ namespace UnityEngine
     {
         public Collider collider;
         public Vector3 point;
-        public Vector3 normal;
         public float distance;
         public Transform transform { get { return collider != null ? collider.transform : null; } }
-        public Rigidbody rigidbody { get { return collider != null ? collider.GetComponent<Rigidbody>() : null; } }
     }
 
     public class Collision
     {
         public Collider collider { get; internal set; }
-        public Vector3 relativeVelocity { get; internal set; }
         public Transform transform { get { return collider != null ? collider.transform : null; } }
         public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
-        public Rigidbody rigidbody { get { return collider != null ? collider.GetComponent<Rigidbody>() : null; } }
     }
 
     public class Rigidbody : Component
     {
         public float mass = 1f;
-        public float drag;
         public bool useGravity = true;
         public bool isKinematic;
         public Vector3 velocity;
@@ -146,7 +136,7 @@ namespace UnityEngine
     {
         const float MaxAngularVelocity = 7f, AngularDrag = 0.05f;
 
-        public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+        static readonly Vector3 gravity = new Vector3(0, -9.81f, 0);
 
         static readonly HashSet<(int, int)> s_ignoredLayers = new HashSet<(int, int)>();
         static HashSet<(int, int)> s_touching = new HashSet<(int, int)>();
@@ -157,7 +147,7 @@ namespace UnityEngine
             if (ignore) s_ignoredLayers.Add(key); else s_ignoredLayers.Remove(key);
         }
 
-        public static bool GetIgnoreLayerCollision(int layer1, int layer2)
+        static bool Ignored(int layer1, int layer2)
         {
             return s_ignoredLayers.Contains((Math.Min(layer1, layer2), Math.Max(layer1, layer2)));
         }
@@ -171,9 +161,9 @@ namespace UnityEngine
             foreach (Collider c in LiveColliders())
             {
                 if (c.gameObject.layer == 2) continue; // "Ignore Raycast"
-                if (!c.RaycastShape(ray.origin, ray.direction, out float d, out Vector3 n)) continue;
+                if (!c.RaycastShape(ray.origin, ray.direction, out float d)) continue;
                 if (d > maxDistance || (found && d >= hitInfo.distance)) continue;
-                hitInfo = new RaycastHit { collider = c, distance = d, normal = n, point = ray.GetPoint(d) };
+                hitInfo = new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d) };
                 found = true;
             }
             return found;
@@ -191,7 +181,6 @@ namespace UnityEngine
         {
             s_ignoredLayers.Clear();
             s_touching.Clear();
-            gravity = new Vector3(0, -9.81f, 0);
         }
 
         static List<Collider> LiveColliders()
@@ -200,7 +189,7 @@ namespace UnityEngine
             foreach (Object o in Object.FindObjectsOfType(typeof(Collider)))
             {
                 var c = (Collider)o;
-                if (c != null && c.enabled && c.gameObject.activeInHierarchy) list.Add(c);
+                if (c.enabled) list.Add(c);
             }
             return list;
         }
@@ -212,7 +201,6 @@ namespace UnityEngine
             foreach (Object o in Object.FindObjectsOfType(typeof(Rigidbody)))
             {
                 var rb = (Rigidbody)o;
-                if (rb == null || !rb.gameObject.activeInHierarchy) continue;
                 bodies.Add(rb);
                 if (!rb.isKinematic) Integrate(rb, dt);
                 rb.force = Vector3.zero;
@@ -229,8 +217,8 @@ namespace UnityEngine
                     if (a.gameObject != rb.gameObject) continue;
                     foreach (Collider b in colliders)
                     {
-                        if (IsSelfOrChild(b.transform, rb.transform)) continue;
-                        if (GetIgnoreLayerCollision(a.gameObject.layer, b.gameObject.layer)) continue;
+                        if (b.transform.IsChildOf(rb.transform)) continue;
+                        if (Ignored(a.gameObject.layer, b.gameObject.layer)) continue;
                         int ia = a.GetInstanceID(), ib = b.GetInstanceID();
                         var key = (Math.Min(ia, ib), Math.Max(ia, ib));
                         if (touching.Contains(key) || !Overlap(a, b)) continue;
@@ -252,9 +240,8 @@ namespace UnityEngine
                 }
                 else
                 {
-                    Vector3 va = Velocity(a), vb = Velocity(b);
-                    a.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = b, relativeVelocity = va - vb }, SendMessageOptions.DontRequireReceiver);
-                    b.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = a, relativeVelocity = vb - va }, SendMessageOptions.DontRequireReceiver);
+                    a.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = b }, SendMessageOptions.DontRequireReceiver);
+                    b.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = a }, SendMessageOptions.DontRequireReceiver);
                 }
             }
         }
@@ -263,7 +250,7 @@ namespace UnityEngine
         {
             Vector3 v = rb.velocity + rb.force * (dt / rb.mass);
             if (rb.useGravity) v += gravity * dt;
-            rb.velocity = v * Mathf.Clamp01(1f - rb.drag * dt);
+            rb.velocity = v;
 
             Vector3 w = (rb.angularVelocity + rb.torque * (dt / rb.mass)) * Mathf.Clamp01(1f - AngularDrag * dt);
             if (w.magnitude > MaxAngularVelocity) w = w.normalized * MaxAngularVelocity;
@@ -275,22 +262,10 @@ namespace UnityEngine
             if (angle > 0) t.rotation = Quaternion.AngleAxis(angle, w) * t.rotation;
         }
 
-        static bool IsSelfOrChild(Transform t, Transform root)
-        {
-            for (; t != null; t = t.parent) if (t == root) return true;
-            return false;
-        }
-
         static bool HasMovingBody(Collider c)
         {
             Rigidbody rb = c.GetComponent<Rigidbody>();
             return rb != null && !rb.isKinematic;
-        }
-
-        static Vector3 Velocity(Collider c)
-        {
-            Rigidbody rb = c.GetComponent<Rigidbody>();
-            return rb != null ? rb.velocity : Vector3.zero;
         }
 
         static bool Overlap(Collider a, Collider b)
