@@ -133,7 +133,10 @@ public static class Scenes
 
 	static void Effect(GameObject button, string flurryEvent)
 	{
-		button.AddComponent<ButtonEffectScript>().flurryLogEvent = flurryEvent;
+		var effect = button.AddComponent<ButtonEffectScript>();
+		effect.flurryLogEvent = flurryEvent;
+		// The editor links the camera that sees the menu; left empty, the script falls back to the GUI camera.
+		effect.mainCamera = GameObject.FindGameObjectWithTag("MainCamera");
 	}
 
 	static GameObject ScreenNav(string name, GameObject parent, float x, float y, int dest)
