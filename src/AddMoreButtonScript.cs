@@ -180,12 +180,10 @@ public class AddMoreButtonScript : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The name is added even when already owned, so the list can hold duplicates; the bought item
-	/// also becomes the equipped thrown object.
+	/// The name is added even when already owned, so the list can hold duplicates.
 	/// </summary>
 	private void BuyItem(GameSceneScript.SpellType type) {
 		print ("Buying " + itemPrefabName2);
-		globalVarScript.equipThrownObj = itemPrefabName2;
 		globalVarScript.ownedItems.Add(itemPrefabName2);
 		thisItemOwned = true;
 		

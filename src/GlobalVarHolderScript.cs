@@ -98,8 +98,7 @@ public class GlobalVarHolderScript : MonoBehaviour {
 
 	public GameObject GetEquippedShuriken () {
 		GameObject prefab = Resources.Load("Prefabs/Shurikens/" + equipThrownObj) as GameObject;
-		// Nothing equipped (cleared data), or an item with no shuriken prefab (a spell's name), throws
-		// the free shuriken.
+		// Nothing equipped (cleared data), or an item with no shuriken prefab, throws the free shuriken.
 		if(prefab == null) {
 			prefab = Resources.Load("Prefabs/Shurikens/" + freeShuriken) as GameObject;
 		}

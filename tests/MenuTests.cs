@@ -35,7 +35,7 @@ public class MenuTests : GameTest
 		Assert.Same(gvh, GameObject.FindGameObjectWithTag("GVH"));
 	}
 
-	// Job 2: nav buttons move the panels, a tapped tab comes forward, Play opens the tutorial once, then the game.
+	// Job 2: nav buttons move the panels and log their press (Play shrinks while held), a tapped tab comes forward, Play opens the tutorial once, then the game.
 	[Fact]
 	public void NavButtonsTabsAndPlay()
 	{
@@ -46,6 +46,7 @@ public class MenuTests : GameTest
 		{
 			Scenes.Tap(buttons[i]);
 			Assert.Equal(ys[i], Pos("ScenesHandler").y);
+			Assert.Single(Host.Log, "Flurry Event: \"MenuScene: " + buttons[i] + "\"");
 		}
 		Scenes.Tap("StoreButton");
 		Scenes.Tap("SpellTab");
@@ -56,8 +57,17 @@ public class MenuTests : GameTest
 		Assert.Equal(0f, Pos("SpellTab").z);
 
 		Load("MenuScene");
-		Scenes.Tap("Play");
+		Transform play = GameObject.Find("Play").transform;
+		Vector3 scale = play.localScale;
+		Vector3 p = Scenes.ScreenPointOf(play.gameObject);
+		Host.MouseMove(p.x, p.y);
+		Host.MouseDown();
+		Host.Step();
+		Near(scale / 1.2f, play.localScale);
+		Host.MouseUp();
+		Host.Step();
 		Assert.Equal("TutorialScene", Application.loadedLevelName);
+		Assert.Single(Host.Log, "Flurry Event: \"MenuScene: Play\"");
 		Load("MenuScene");
 		Scenes.Tap("Play");
 		Assert.Equal("GameScene", Application.loadedLevelName);
@@ -124,7 +134,7 @@ public class MenuTests : GameTest
 		Assert.Equal("1000", Text("StoreItem4Cost"));
 	}
 
-	// Job 5: a spell button opens the popup with its name; buying takes the cost and marks it owned; the close button shuts it.
+	// Job 5: a spell button opens the popup with its name; buying takes the cost and marks it owned, the equipped shuriken stays; the close button shuts it.
 	[Fact]
 	public void StoreSpellBuy()
 	{
@@ -137,6 +147,7 @@ public class MenuTests : GameTest
 		Host.Run(0.3f);
 		Assert.Equal(500, Gold);
 		Assert.Contains("bomb", Gvh.ownedItems);
+		Assert.Equal("shuriken_03", Gvh.equipThrownObj);
 		Assert.Equal("Owned", Text("BombCost"));
 		Scenes.Tap("SpellClose");
 		Assert.Equal(40f, GameObject.Find("SpellPopup").transform.localPosition.x, 3);
