@@ -112,6 +112,7 @@ public class AddMoreButtonScript : MonoBehaviour {
 					if(buy && gold >= cost) {
 						print ("UseGold: " + moneyScript.UseGold((int)cost));
 						if(bomb) {
+							spellDataScript.bombAmount += 1;
 							BuyItem(GameSceneScript.SpellType.Bomb);	
 						}
 						if(kunai) {
@@ -123,7 +124,7 @@ public class AddMoreButtonScript : MonoBehaviour {
 							BuyItem(GameSceneScript.SpellType.Slow);	
 						}
 						if(shield) {
-							spellDataScript.slowTimeAmount += 1;
+							spellDataScript.shieldBought = true;
 							BuyItem(GameSceneScript.SpellType.Shield);	
 						}
 					} else {

@@ -96,12 +96,12 @@ public class GameSceneScript : MonoBehaviour {
 		OverlayDisplayScript overlayScript = damageDisplay.GetComponent<OverlayDisplayScript>();
 
 
-		// At most 3 lives are lost per hit. A hit bigger than the lives left takes nothing.
+		// At most 3 lives are lost per hit. A hit bigger than the lives left takes the rest.
 		if(numLives > 3)
 		{
 			numLives = 3;
 		}
-		if(livesLeft>=numLives && isShielded==false)
+		if(livesLeft>0 && isShielded==false)
 		{
 			livesLeft -= numLives;
 			overlayScript.TakeDamage(false);

@@ -78,6 +78,7 @@ public class KineticThrowingScript : MonoBehaviour {
         RaycastHit hit;
         // A swipe only arms when the touch starts on the swipe panel; touches elsewhere move the
         // shooter but never throw.
+        swiping = false;
         if (Physics.Raycast(ray, out hit)) {
             if (hit.collider == swipeStartingArea.collider) {
                 timeScreenTouched = Time.time;
@@ -153,8 +154,8 @@ public class KineticThrowingScript : MonoBehaviour {
         shuriken.rigidbody.AddRelativeTorque(Vector3.up * 2000);  //spin
         shuriken.rigidbody.AddRelativeTorque(0, 0, 0);                      //set how it'll spin...
         shuriken.transform.parent = projectileHolder.transform;
-        // While on cooldown, releases are ignored; swiping stays true so the next release after
-        // the cooldown still throws.
+        // While on cooldown, releases are ignored; swiping stays true until the next press, so that
+        // press decides whether its release throws.
         onCooldown = true;
         Invoke("ResetCooldown", cooldownLength);
         if (onShootEvent != null)

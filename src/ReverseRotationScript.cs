@@ -13,7 +13,7 @@ public class ReverseRotationScript : MonoBehaviour {
 	/// </summary>
 	void LateUpdate () {
         if (Time.timeScale != 0.0f) {
-            if (!oneSwitch) {
+            if (oneSwitch) {
                 transform.GetChild(0).GetChild(0).eulerAngles *= -1;
             }
             oneSwitch = false;

@@ -63,8 +63,7 @@ public class SoundPlayerScript : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Returns the first idle source, or adds a new one. Added sources are not put in the array, so
-	/// the next search does not see them.
+	/// Returns the first idle source, or adds a new one, which joins the array for the next search.
 	/// </summary>
 	private AudioSource getAudioSource() {
 		foreach (AudioSource source in audioSources) {
@@ -75,6 +74,7 @@ public class SoundPlayerScript : MonoBehaviour {
 		}
 		print ("No more audio sources! Adding more.");
 		AudioSource newAS = gameObject.AddComponent<AudioSource>();
+		audioSources = GetComponents<AudioSource>();
 		return newAS;
 	}
 	

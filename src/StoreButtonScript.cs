@@ -129,7 +129,8 @@ public class StoreButtonScript : MonoBehaviour {
 					else
 					{
 						globalVarScript.equipThrownObj = itemPrefabName;
-						objectDisplay.renderer.material = (Resources.Load("Materials/ThrownObjMats/shurikens_mat") as Material);
+						if(objectDisplay!=null)
+							objectDisplay.renderer.material = (Resources.Load("Materials/ThrownObjMats/shurikens_mat") as Material);
 					}
 
 				}

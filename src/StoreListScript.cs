@@ -127,10 +127,9 @@ public class StoreListScript : MonoBehaviour {
 		//hard code scroll limits
 		scrollLimit = (scrollIteration - 1) * scrollIterationSize;
 		scrollLimit -= scrollIterationSize * 3.0f;			//3 items stay at top of the items
+		scrollLimit = Mathf.Max(scrollLimit, 0);			// a short list does not scroll
 
-		// The upper check compares the raw localPosition with scrollLimit, but clamps to startPosY
-		// + scrollLimit.
-		if(transform.localPosition.y > scrollLimit)
+		if(transform.localPosition.y > startPosY + scrollLimit)
 		{
 			transform.localPosition = new Vector3(transform.localPosition.x, startPosY + scrollLimit, transform.localPosition.z);
 		}

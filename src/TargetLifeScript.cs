@@ -102,18 +102,20 @@ public class TargetLifeScript : MonoBehaviour {
         return null;
     }
     public void DamageTarget(int damage = 1) {
+        // A target already dead (a second hit, or a boss chain reaching it twice) is not killed again.
+        if (hp <= 0) return;
         Transform activeChild = GetActiveChild();
         if (activeChild) {
             selfAnim = activeChild.GetChild(0).GetComponent<Animator>();
         }
         if (zombieType == ZombieScript.ZombieType.MiniBoss_Bomb){
             if (damage == GameGlobals.bombDamage) {
-                // Boss damage is a share of starting HP: a bomb takes half, a knife 80 percent, so
-                // two bombs or two knives kill.
-                hp -= (int)(initialHP * 0.5f);
+                // Boss damage is a share of starting HP, rounded up: a bomb takes half, a knife 80
+                // percent, so two bombs or two knives kill.
+                hp -= Mathf.CeilToInt(initialHP * 0.5f);
             }
             else if (damage == GameGlobals.knifeDamage) {
-                hp -= (int)(initialHP * 0.8f);
+                hp -= Mathf.CeilToInt(initialHP * 0.8f);
             }
             else {
                 hp -= damage;
@@ -122,7 +124,6 @@ public class TargetLifeScript : MonoBehaviour {
         else {
             hp -= damage;
         }
-        // Can fire again on an already dead target, since hp is not clamped.
         if (hp <= 0){
             AwardCoins();
             DestroyTarget();
@@ -135,7 +136,7 @@ public class TargetLifeScript : MonoBehaviour {
                 }
             }
         }
-        // Runs after death too; ShowDamage then only clears tweens.
+        // Runs on the killing hit too; ShowDamage then only clears tweens.
         PlayHitSound();
         ShowDamage();
     }

@@ -13,6 +13,7 @@ public class TargetMovementScript : MonoBehaviour {
     public float yPopDist = 10;
     public float walkDist;
     public float walkSpeed;
+    private float random;   // this up period's factor of popupDuration
 
     public Vector3 originPos;
     public Vector3 originSleep;
@@ -35,9 +36,8 @@ public class TargetMovementScript : MonoBehaviour {
     
 	void Start () {
         originPos = transform.position;
-        // Sleep position is the origin offset by the pop distances; the object starts at the
-        // opposite offset.
-        originSleep = transform.position + Vector3.right * xPopDist + Vector3.down * yPopDist + Vector3.forward * zPopDist;
+        // Sleep position is the origin less the pop distances, where the object starts.
+        originSleep = transform.position - Vector3.right * xPopDist + Vector3.down * yPopDist - Vector3.forward * zPopDist;
         isUp = false;
         transform.Translate(  - xPopDist, - yPopDist,  - zPopDist);
         // Int Range excludes the max, giving -1, 0 or 1 seconds of stagger.
@@ -162,8 +162,6 @@ public class TargetMovementScript : MonoBehaviour {
             selfAnim.SetBool("walk", false);
         }
         #endregion
-        // Each up period lasts 0.5 to 4 times popupDuration, rerolled every frame.
-        float random = Random.Range(0.5f, 4f);
         // A walking zombie never goes down mid-walk.
         if (isUp && (Time.time - lastPopupToggle >= popupDuration * random) && !walking){
             lastPopupToggle = Time.time;
@@ -181,6 +179,8 @@ public class TargetMovementScript : MonoBehaviour {
         }
         if((Time.time - go >= delay) && willGo){
             lastPopupToggle = Time.time;
+            // Each up period lasts 0.5 to 4 times popupDuration, rolled once as it starts.
+            random = Random.Range(0.5f, 4f);
             pop = true;
             sleep = false;
             isUp = true;

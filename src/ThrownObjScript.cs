@@ -208,8 +208,9 @@ public class ThrownObjScript : MonoBehaviour
 
         soundPlayer.PlaySound(soundPlayer.aBomb, 1.0f, 1.0f);
         
-        // Every non-target collider inside the radius, walls and floor included, resets the "Miss"
-        // achievements.
+        // Non-target colliders inside the radius (the bomb's own, walls, floor) reset the "Miss"
+        // achievements only while no target is hit: not after a direct hit or once the blast
+        // has reached one.
         col = Physics.OverlapSphere(explodePos, expRadius);
 
         foreach (Collider hit in col)
@@ -222,7 +223,7 @@ public class ThrownObjScript : MonoBehaviour
                 this.targetLifeScript.isAlive = false;
                 this.targetLifeScript.DamageTarget(GameGlobals.bombDamage);
                 Instantiate(ShurikenHitPrefab, hit.transform.position, ShurikenHitPrefab.rotation);
-            } else {
+            } else if (this.targetLifeScript == null) {
                 Debug.Log("Shoop");
                 
                 AchievementHandlerScript achMan = globalVarHolder.GetComponent<AchievementHandlerScript>();

@@ -35,13 +35,21 @@ public class TutorialHandlerScript : MonoBehaviour {
 
 
 	/// <summary>
-	/// Subscribed in Awake so no shoot, death or dialogue event raised before Start is missed.
+	/// Subscribed in Awake so no shoot, death or dialogue event raised before Start is missed;
+	/// removed in OnDestroy, when the scene that holds this ends.
 	/// </summary>
 	void Awake()
 	{
 		DialogueHandlerScript.onDialogue += EventOnDialogue;
 		KineticThrowingScript.onShootEvent += EventOnShoot;
 		ZombieScript.onZombieDeath += EventOnZombieDeath;
+	}
+
+	void OnDestroy()
+	{
+		DialogueHandlerScript.onDialogue -= EventOnDialogue;
+		KineticThrowingScript.onShootEvent -= EventOnShoot;
+		ZombieScript.onZombieDeath -= EventOnZombieDeath;
 	}
 
 	void Start () 

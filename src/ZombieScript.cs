@@ -74,8 +74,7 @@ public class ZombieScript : MonoBehaviour
         envAnimScript = this.gameObject.GetComponent<EnvAnimationScript>();
         lifeScript = this.gameObject.GetComponent<TargetLifeScript>();
 
-        // Runs before gvh is assigned below, so a Suicide type here would read gvh while still
-        // null; Start always uses life 1.
+        // Start always uses life 1.
         InitZombie(1, zombieType);
 
         globalVarHolder = GameObject.FindGameObjectWithTag("GVH");
@@ -96,7 +95,7 @@ public class ZombieScript : MonoBehaviour
 
     /// <summary>
     /// Resets a pooled zombie: picks one random child body, restores scale and colour, sets HP and
-    /// move budget by type, and clears any path.
+    /// move budget by type, and clears any path and the mover it last left.
     /// </summary>
     public void InitZombie(int life = 1, ZombieType zType = ZombieType.Normal)
     {
@@ -139,7 +138,7 @@ public class ZombieScript : MonoBehaviour
             case ZombieType.Suicide:
                 // Level 5 gives 2 moves (clamped up from 1), level 9 gives 5, anything past level
                 // 14 is capped at 10.
-                movesLeft = Mathf.Clamp((gvh.GetLevel() - 4), 2, 10);
+                movesLeft = Mathf.Clamp((GameGlobals.GetGVH().GetLevel() - 4), 2, 10);
                 lifeScript.SetHP(1);
                 break;
             case ZombieType.MiniBoss_Bomb:
@@ -169,6 +168,7 @@ public class ZombieScript : MonoBehaviour
         this.gameObject.SetActive(true);
         selfAnim.SetBool("walk", false);
         path = null;
+        currentMover = null;
     }
 
     public Transform GetActiveZombie()
@@ -288,7 +288,7 @@ public class ZombieScript : MonoBehaviour
                 {
                     UpdateMoverAndGo(g.transform);
                 }
-                else if (g != currentMover)
+                else if (g.transform != currentMover)
                 {
                     UpdateMoverAndGo(g.transform);
                 }

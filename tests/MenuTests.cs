@@ -134,7 +134,7 @@ public class MenuTests : GameTest
 		Assert.Equal("1000", Text("StoreItem4Cost"));
 	}
 
-	// Job 5: a spell button opens the popup with its name; buying takes the cost and marks it owned, the equipped shuriken stays; the close button shuts it.
+	// Job 5: a spell button opens the popup with its name; buying takes the cost, marks it owned and counts it (a shield has no count), the equipped shuriken stays; the close button shuts it.
 	[Fact]
 	public void StoreSpellBuy()
 	{
@@ -151,6 +151,34 @@ public class MenuTests : GameTest
 		Assert.Equal("Owned", Text("BombCost"));
 		Scenes.Tap("SpellClose");
 		Assert.Equal(40f, GameObject.Find("SpellPopup").transform.localPosition.x, 3);
+		Host.Run(3);
+		Scenes.Tap("ShieldButton");
+		Host.Run(0.1f);
+		Scenes.Tap("SpellBuy");
+		Host.Run(0.3f);
+		Assert.Equal(350, Gold);
+		Assert.Contains("shield", Gvh.ownedItems);
+		var spells = Gvh.GetComponent<SpellsDataScript>();
+		Assert.Equal(new[] { 1, 0 }, new[] { spells.bombAmount, spells.slowTimeAmount });
+	}
+
+	// Rule: the store list scrolls only between where it was placed and its limit (0 for four items).
+	[Fact]
+	public void StoreListStaysWithinItsScrollBounds()
+	{
+		Host.LoadScene("MenuScene");
+		Transform list = GameObject.Find("StoreList").transform;
+		list.localPosition = new Vector3(-8, -2, 0);
+		Host.Run(0.5f);
+		Scenes.Tap("StoreButton");
+		Vector3 p = Scenes.ScreenPointOf(GameObject.Find("StoreItem1"));
+		Host.MouseMove(p.x, p.y);
+		Host.MouseDown();
+		Host.Step();
+		for (int i = 1; i <= 10; i++) { Host.MouseMove(p.x, p.y + 5 * i); Host.Step(); }
+		Host.MouseUp();
+		Host.Step();
+		Assert.Equal(-2f, list.localPosition.y, 2);
 	}
 
 	// Job 6: the test aids add 200 gold a tap and 99 money a held frame; the test button opens the purchase scene; packs go unpaid.

@@ -138,6 +138,16 @@ public class PlayTests : GameTest
 		Scenes.ThrowAt(GameObject.Find("Wall"));
 		Host.Run(1);
 		Assert.Equal(new[] { "5", "1", "0" }, new[] { goals.achv1Data[0], goals.achv2Data[0], goals.achv3Data[0] });
+
+		// Sounds: when every source is busy one is added, and it is reused once idle.
+		Host.Run(3);
+		var sound = GameObject.Find("SoundPlayer").GetComponent<SoundPlayerScript>();
+		int sources = sound.GetComponents<AudioSource>().Length;
+		for (int i = 0; i < sources; i++) sound.PlaySound(new AudioClip("long", 10));
+		sound.PlaySound(sound.aBomb);
+		Host.Run(1);
+		sound.PlaySound(sound.aBomb);
+		Assert.Equal(sources + 1, sound.GetComponents<AudioSource>().Length);
 	}
 
 	[Fact] // 10 and rule: bomb blast and kunai pierce, each for one throw; slow halves time; cooldowns grey and count; unowned stays off
@@ -154,6 +164,7 @@ public class PlayTests : GameTest
 		Assert.Equal("5", Text("BombCooldown"));
 		Scenes.ThrowAt(a);
 		Assert.True(Until(() => !a.activeSelf && !b.activeSelf, 2));
+		Assert.Equal("2", Gvh.GetComponent<AchievementHandlerScript>().achv3Data[0]);
 		Assert.True(Until(() => Text("BombCooldown") == "2", 4));
 		Assert.Equal(Color.grey, ColorOf("BombSpell"));
 		Scenes.ThrowAt(GameObject.Find("Wall"));
@@ -297,7 +308,27 @@ public class PlayTests : GameTest
 		Assert.Equal(-9f, t1.position.y, 2);
 		Assert.True(Until(() => walker.transform.position.x < 5.5f, 4));
 		Assert.True(Until(() => t1.position.y > 0.9f, 4));
-		Assert.True(Until(() => t1.position.y < -8.9f, 30));
+		// The model keeps its facing while time runs (the thrower here holds timeScale at 1).
+		Transform model = t1.GetChild(0).GetChild(0);
+		Vector3 facing = model.forward;
+		Host.Step();
+		Assert.True((model.forward - facing).magnitude < 0.05f);
+		// An up period lasts 0.5 to 4 times popupDuration (6 s), one roll a period: the first periods
+		// of the two standing targets are not both short.
+		var standing = new[] { t1.GetComponent<TargetMovementScript>(), GameObject.Find("Target2").GetComponent<TargetMovementScript>() };
+		float[] since = { -1, -1 }, period = { 0, 0 };
+		Assert.True(Until(() =>
+		{
+			for (int i = 0; i < 2; i++)
+			{
+				if (standing[i].isUp && since[i] < 0) since[i] = Time.time;
+				if (!standing[i].isUp && since[i] >= 0 && period[i] == 0) period[i] = Time.time - since[i];
+			}
+			return period[0] > 0 && period[1] > 0;
+		}, 30));
+		Assert.True(Mathf.Max(period[0], period[1]) > 6);
+		Assert.True(Until(() => !standing[0].isUp, 30));
+		Assert.True(Until(() => standing[0].isUp, 4));
 		Assert.True(Until(() => t1.position.y > 0.9f, 4));
 		Scenes.Swipe(512, 50, 246, 293, 0.1f);
 		var thrown = GameObject.Find("ProjectileHolder").transform.GetChild(0);
@@ -305,27 +336,33 @@ public class PlayTests : GameTest
 		Assert.True(Until(() => !t1.gameObject.activeSelf, 1));
 	}
 
-	[Fact] // rules: a shielded hit and one bigger than the lives left cost nothing; a boss kill takes every zombie
-	public void Hits_ShieldOrTooFewLivesTakeNothing_ABossKillTakesEveryZombie()
+	[Fact] // rules: a shielded hit costs nothing, one bigger than the lives left ends the round; a boss kill takes every zombie once; a suicide zombie spawns
+	public void Hits_ShieldTakesNothing_TooFewLivesEndTheRound_ABossKillTakesEveryZombieOnce()
 	{
 		Arena();
 		Gvh.ownedItems.Add("shield");
 		var player = GameObject.Find("Player").transform;
 		Scene.livesLeft = 2;
-		var boss = Spawn("SpawnerFront1", ZT.MiniBoss_Bomb);
-		Assert.True(Until(() => !boss.activeSelf, 60));
-		Assert.Equal(2, Scene.livesLeft);
 		var z = Spawn("SpawnerFront1", ZT.Normal);
 		Assert.True(Until(() => Vector3.Distance(z.transform.position, player.position) < 8, 60));
 		Scenes.Tap("ShieldSpell");
 		Assert.True(Until(() => !z.activeSelf, 3));
 		Assert.Equal(2, Scene.livesLeft);
+		var boss = Spawn("SpawnerFront1", ZT.MiniBoss_Bomb);
+		Assert.True(Until(() => !boss.activeSelf, 60));
+		Assert.True(Scene.livesLeft <= 0);
+		Assert.True(Until(() => Application.loadedLevelName == "GameOverScene", 5));
 
-		Spawn("SpawnerFront2", ZT.Cant_Move);
-		Spawn("SpawnerBack", ZT.Normal);
+		Arena();
+		var goals = Gvh.GetComponent<AchievementHandlerScript>();
+		int kills = int.Parse(goals.achv2Data[0]);
 		boss = Spawn("SpawnerFront1", ZT.MiniBoss_Bomb);
-		Assert.Equal(3, Zombies().Length);
+		Spawn("SpawnerBack", ZT.MiniBoss_Bomb);
+		Spawn("SpawnerFront2", ZT.Normal);
+		Assert.Equal(ZT.Suicide, Spawn("SpawnerDefault1", ZT.Suicide).GetComponent<ZombieScript>().zombieType);
+		Assert.Equal(4, Zombies().Length);
 		Kill(boss);
 		Assert.Empty(Zombies());
+		Assert.Equal((kills + 4).ToString(), goals.achv2Data[0]);
 	}
 }

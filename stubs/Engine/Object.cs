@@ -76,7 +76,7 @@ namespace UnityEngine
 			if (obj is GameObject go)
 			{
 				foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
-				foreach (Component c in go.components.ToArray()) { c.destroyed = true; Host.components.Remove(c); }
+				foreach (Component c in go.components.ToArray()) { if (c.awoken) Host.Call(c, "OnDestroy", null); c.destroyed = true; Host.components.Remove(c); }
 				Transform parent = go.transform.parentT;
 				if (parent != null) parent.children.Remove(go.transform);
 				go.destroyed = true;
@@ -84,6 +84,7 @@ namespace UnityEngine
 			}
 			else if (obj is Component c && !(obj is Transform))
 			{
+				if (c.awoken) Host.Call(c, "OnDestroy", null);
 				c.destroyed = true;
 				c.gameObject.components.Remove(c);
 				Host.components.Remove(c);
