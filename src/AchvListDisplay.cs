@@ -30,8 +30,7 @@ public class AchvListDisplay : MonoBehaviour {
 					int lineActive = achvHScript.activeAchvs[loopCount];
 					// activeAchvs holds indices into AchievementsList, so each one must lie within
 					// 0-8.
-					string lineText = achvScript.AchievementsList[lineActive].achv[0].ToString();
-					lineDescription.text = lineText;
+					lineDescription.text = achvScript.AchievementsList[lineActive].achv[0];
 					
 					// Only the first child tagged SelectableChild gets the reward text.
 					foreach (Transform child in lineDescription.transform) {

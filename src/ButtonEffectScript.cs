@@ -62,7 +62,5 @@ public class ButtonEffectScript : MonoBehaviour {
 			// Dividing by 1.2 shrinks the button to about 83 percent, e.g. scale 1 becomes 0.833.
 			transform.localScale = startScale / 1.2f;
 		}
-		AudioClip forceField = Resources.Load("Sounds/Button") as AudioClip;
-		
 	}
 }

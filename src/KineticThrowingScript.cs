@@ -94,14 +94,11 @@ public class KineticThrowingScript : MonoBehaviour {
         // and away along the swipe.
         Vector3 point = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 3);
         Vector3 targetScreenPt = Camera.main.ScreenToWorldPoint(point);
-        float y = targetScreenPt.y;
-        targetScreenPt.y = y;
         Vector3 offSet = new Vector3(0, -.45f, 0);
         targetScreenPt += offSet;
         shooter.LookAt(targetScreenPt);
         lastThrow = Time.time;
         swiping = false;
-        GameSceneScript gs = gameScene.GetComponent<GameSceneScript>();
         // The equipped shuriken is re-read on every throw, so it overrides the inspector prefab.
         shurikenPrefab = globalVarScript.GetEquippedShuriken();
         GameObject shuriken;
@@ -122,10 +119,6 @@ public class KineticThrowingScript : MonoBehaviour {
         Transform sp = ss.GetShooterBase();
         // Spawned at the shooter base, which already faces the aim point after LookAt.
         shuriken = Instantiate((Object)weapontype, sp.position, sp.rotation) as GameObject;
-        Vector3 spawnHere = new Vector3(scale(Input.mousePosition.x, 0, Screen.width, topLeft.transform.position.x, topRight.transform.position.x),
-            scale(Input.mousePosition.y, 0, Screen.height, bottomLeft.transform.position.y, topLeft.transform.position.y),
-            scale(Input.mousePosition.y, 0, Screen.height, bottomLeft.transform.position.z, topLeft.transform.position.z));
-        Vector3 pos = spawnHere;            //currently not used
 
         Vector3 throwVector = Vector3.forward;
         if (weaponType != GameSceneScript.SpellType.Kunai) {

@@ -55,8 +55,6 @@ public class PauseButtonScript : MonoBehaviour {
 	/// it cannot pause twice.
 	/// </summary>
 	private void Pause() {
-		Vector3 lastPosition = pauseMenu.transform.position;
-			
 		audio.Play();
 		
 		if(pauseHandlerScript.paused) {

@@ -35,7 +35,6 @@ public class ResumeTimerScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		float elapsed = Time.realtimeSinceStartup;
 		// A resume request while not paused stays set until the next pause, which then resumes at
 		// once.
 		if(resume && pauseHandlerScript.paused) {

@@ -17,10 +17,6 @@ public class WaterScript : MonoBehaviour {
 		
 		// Requires at least one child, or GetChild throws.
 		Transform innerContents = transform.GetChild(0);
-		
-		
-		
-		Vector3 verticalTranslate = new Vector3(0, 5, 0);
 	}
 	
 	// Update is called once per frame

@@ -68,12 +68,10 @@ public class ZombiePoolScript : MonoBehaviour {
 	public List<Transform> GetActiveZombies()
 	{
 		List<Transform> activeZoms = new List<Transform>();
-		ZombieScript zScript;
 		foreach(Transform zomb in zombiePool)
 		{
 			if(zomb.gameObject.activeSelf)
 			{	
-				zScript = zomb.gameObject.GetComponent<ZombieScript>();
 				activeZoms.Add(zomb);
 			}
 		}
@@ -83,7 +81,6 @@ public class ZombiePoolScript : MonoBehaviour {
 	//Gets the number of zombies active in scene
 	public int numZombiesActive(ZombieScript.ZombieType type = ZombieScript.ZombieType.Normal)
 	{
-		List<Transform> activeZoms = new List<Transform>();
 		ZombieScript zScript;
 		int numActive = 0;
 		foreach(Transform zomb in zombiePool)

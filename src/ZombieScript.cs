@@ -202,10 +202,9 @@ public class ZombieScript : MonoBehaviour
 
         moving = true;
 
-        List<Vector3> thisPath = path;
         // Prepends the current position so the iTween path starts where the zombie stands; this
-        // changes the caller's list as well, since thisPath is the same list as path.
-        thisPath.Insert(0, this.transform.position);
+        // changes the caller's list as well.
+        path.Insert(0, this.transform.position);
 
         if (initial)
         {
