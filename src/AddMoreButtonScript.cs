@@ -141,7 +141,7 @@ public class AddMoreButtonScript : MonoBehaviour {
 	/// and the name unchanged.
 	/// </summary>
 	public void SetItem(GameSceneScript.SpellType item) {
-		shield = bomb = kunai = slowTime = kunai = false;
+		shield = bomb = kunai = slowTime = false;
 		switch(item) {
 		case GameSceneScript.SpellType.Bomb:
 			itemPrefabName2 = "bomb";

@@ -118,7 +118,7 @@ public class KineticThrowingScript : MonoBehaviour {
         ShooterScript ss = shooter.GetComponent<ShooterScript>();
         Transform sp = ss.GetShooterBase();
         // Spawned at the shooter base, which already faces the aim point after LookAt.
-        shuriken = Instantiate((Object)weapontype, sp.position, sp.rotation) as GameObject;
+        shuriken = Instantiate(weapontype, sp.position, sp.rotation) as GameObject;
 
         Vector3 throwVector = Vector3.forward;
         if (weaponType != GameSceneScript.SpellType.Kunai) {

@@ -36,7 +36,7 @@ public class PathScript : MonoBehaviour {
             return;
 
         // Seeding from the hash code gives each path a stable gizmo colour between redraws.
-        UnityEngine.Random.seed = (int)this.GetHashCode();
+        UnityEngine.Random.seed = this.GetHashCode();
         float rand = UnityEngine.Random.value;
 
         Gizmos.color = new Color(UnityEngine.Random.value, UnityEngine.Random.value, UnityEngine.Random.value, 0.5f);

@@ -69,6 +69,6 @@ public class ResumeTimerScript : MonoBehaviour {
 		
 		MoveToDefaultPos();
 		
-		pauseButton.gameObject.SetActive(true);
+		pauseButton.SetActive(true);
 	}
 }

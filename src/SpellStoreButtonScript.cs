@@ -53,7 +53,7 @@ public class SpellStoreButtonScript : MonoBehaviour {
 		if(bomb)
 		{
 			cost = storeItemScript.GetCost ("bomb");
-			print ("" + "bomb "+ bomb);
+			print ("bomb "+ bomb);
 			while(cost ==-1)
 			{
 				cost = storeItemScript.GetCost ("bomb");

@@ -49,7 +49,7 @@ public class UnibillScript : MonoBehaviour
 	/// </summary>
 	public bool UseGold(int gold)
 	{
-		return Unibiller.DebitBalance("gold", (decimal) gold);
+		return Unibiller.DebitBalance("gold", gold);
 	}
 	
 	void Update()
@@ -123,7 +123,7 @@ public class UnibillScript : MonoBehaviour
 	public void GiftGold(int gold)
 	{
 		// Credits the biller's gold currency directly with no purchase.
-		Unibiller.CreditBalance("gold",(decimal) gold);
+		Unibiller.CreditBalance("gold", gold);
 	}
 	
 

@@ -34,7 +34,7 @@ public class ZombiePoolScript : MonoBehaviour {
 		// Any running tween is stopped so it cannot move the zombie while pooled.
 		iTween.Stop(zombie.gameObject);
 		zombie.gameObject.SetActive(false);
-		zombie.transform.position = Vector3.zero;
+		zombie.position = Vector3.zero;
 		zombie.parent = transform;
 	}
 	
