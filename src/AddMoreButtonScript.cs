@@ -176,7 +176,7 @@ public class AddMoreButtonScript : MonoBehaviour {
 		
 		ConfirmationDisplayScript script = notEnoughDisplay.GetComponent<ConfirmationDisplayScript>();
 		
-		Vector3 displayMoveEnd = new Vector3(transform.position.x, transform.position.y - 20, transform.position.z - 10);
+		Vector3 displayMoveEnd = new Vector3(transform.position.x, transform.position.y - 20, transform.position.z + zDepth);
 		script.SetMoveEnd(displayMoveEnd);
 	}
 	
@@ -197,7 +197,7 @@ public class AddMoreButtonScript : MonoBehaviour {
 		
 		ConfirmationDisplayScript script = confirmDisplay.GetComponent<ConfirmationDisplayScript>();
 		
-		Vector3 displayMoveEnd = new Vector3(transform.position.x, transform.position.y - 20, transform.position.z - 10);
+		Vector3 displayMoveEnd = new Vector3(transform.position.x, transform.position.y - 20, transform.position.z + zDepth);
 		script.SetMoveEnd(displayMoveEnd);
 	}
 }

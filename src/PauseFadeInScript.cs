@@ -16,7 +16,7 @@ public class PauseFadeInScript : MonoBehaviour {
 		
 		// Starts fully transparent but enabled, so the first fade is visible without toggling the
 		// renderer.
-		renderer.material.color = new Color(0,0,0,0);
+		renderer.material.color = Color.clear;
 		renderer.enabled = true;
 	}
 	
@@ -43,7 +43,7 @@ public class PauseFadeInScript : MonoBehaviour {
 		if(transitioning) return;
 		transitioning = true;
 		print ("fadeout");
-		iTween.ValueTo(gameObject, iTween.Hash("from", new Color(0,0,0,0.5f), "to", new Color(0,0,0,0), "onupdate", "UpdateColor", "time", 0.5f, "ignoretimescale", true, "oncomplete", "finishTransition"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", ColorTo, "to", Color.clear, "onupdate", "UpdateColor", "time", 0.5f, "ignoretimescale", true, "oncomplete", "finishTransition"));
 	}
 	
 	// Update is called once per frame

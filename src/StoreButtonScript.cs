@@ -202,7 +202,7 @@ public class StoreButtonScript : MonoBehaviour {
 
 		ConfirmationDisplayScript confirmationScript = notEnoughDisplay.GetComponent<ConfirmationDisplayScript>();
 
-		Vector3 moveEndDisplay = new Vector3(transform.position.x, transform.position.y-20f, transform.position.z-10f);
+		Vector3 moveEndDisplay = new Vector3(transform.position.x, transform.position.y-20f, transform.position.z + offset);
 
 		confirmationScript.SetMoveEnd(moveEndDisplay);
 
