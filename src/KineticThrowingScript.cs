@@ -103,22 +103,22 @@ public class KineticThrowingScript : MonoBehaviour {
         shurikenPrefab = globalVarScript.GetEquippedShuriken();
         GameObject shuriken;
         // Defaults to the shuriken if weaponType matches no case.
-        GameObject weapontype = shurikenPrefab;
+        GameObject weaponPrefab = shurikenPrefab;
         switch (weaponType) {
             case GameSceneScript.SpellType.Shuriken:
-                weapontype = shurikenPrefab;
+                weaponPrefab = shurikenPrefab;
                 break;
             case GameSceneScript.SpellType.Bomb:
-                weapontype = bombPrefab;
+                weaponPrefab = bombPrefab;
                 break;
             case GameSceneScript.SpellType.Kunai:
-                weapontype = kunaiPrefab;
+                weaponPrefab = kunaiPrefab;
                 break;
         }
-        ShooterScript ss = shooter.GetComponent<ShooterScript>();
-        Transform sp = ss.GetShooterBase();
+        ShooterScript shooterScript = shooter.GetComponent<ShooterScript>();
+        Transform shooterBase = shooterScript.GetShooterBase();
         // Spawned at the shooter base, which already faces the aim point after LookAt.
-        shuriken = Instantiate(weapontype, sp.position, sp.rotation) as GameObject;
+        shuriken = Instantiate(weaponPrefab, shooterBase.position, shooterBase.rotation) as GameObject;
 
         Vector3 throwVector = Vector3.forward;
         if (weaponType != GameSceneScript.SpellType.Kunai) {
@@ -137,9 +137,9 @@ public class KineticThrowingScript : MonoBehaviour {
         shuriken.rigidbody.AddRelativeForce(throwVector);
         if (weaponType != GameSceneScript.SpellType.Kunai)
             shuriken.rigidbody.AddRelativeForce(0, (throwVector.z / 9.0f), 0);
-        FlurryScript fls = GameGlobals.getFlurryScript();
-        if (fls) {
-            fls.LogEvent("GameScene: Throwing " + shuriken.name);
+        FlurryScript flurry = GameGlobals.getFlurryScript();
+        if (flurry) {
+            flurry.LogEvent("GameScene: Throwing " + shuriken.name);
         }
 
         // Bomb and kunai are single throws; the weapon reverts to shuriken after each one.
@@ -178,8 +178,8 @@ public class KineticThrowingScript : MonoBehaviour {
             Vector3 point = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 5f);
             swipingExitPoint = Camera.main.ScreenToWorldPoint(point);
             // Requires an object named Cube1 in the scene, else this throws.
-            Transform test = GameObject.Find("Cube1").transform;
-            test.position = swipingExitPoint;
+            Transform exitMarker = GameObject.Find("Cube1").transform;
+            exitMarker.position = swipingExitPoint;
         }
     }
 }

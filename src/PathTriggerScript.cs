@@ -47,9 +47,9 @@ public class PathTriggerScript : MonoBehaviour {
 		c.a = 0.4f;
 		Gizmos.color = c;
 		
-		Vector3 v3 = Vector3.one * 5;
+		Vector3 cubeSize = Vector3.one * 5;
 		Vector3 pos = transform.position;
-		pos.y += v3.y/2;
-		Gizmos.DrawWireCube(pos, v3);
+		pos.y += cubeSize.y/2;
+		Gizmos.DrawWireCube(pos, cubeSize);
 	}
 }

@@ -6,13 +6,13 @@ using UnityEngine;
 public class PauseFadeInScript : MonoBehaviour {
 
 	private tk2dSprite spriteScript;
-	private Color ColorTo;
+	private Color dimColor;
 	private Color objColor;
 	private bool transitioning;
 	
 	// Use this for initialization
 	void Start () {
-		ColorTo = new Color(0,0,0,0.5f);
+		dimColor = new Color(0,0,0,0.5f);
 		
 		// Starts fully transparent but enabled, so the first fade is visible without toggling the
 		// renderer.
@@ -27,7 +27,7 @@ public class PauseFadeInScript : MonoBehaviour {
 		transitioning = true;
 		// With ignoretimescale the fade still runs while the game is paused at a time scale of
 		// zero.
-		iTween.ValueTo(gameObject, iTween.Hash("from", Color.clear, "to", ColorTo, "onupdate", "UpdateColor", "time", 0.5f, "ignoretimescale", true, "oncomplete", "finishTransition"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", Color.clear, "to", dimColor, "onupdate", "UpdateColor", "time", 0.5f, "ignoretimescale", true, "oncomplete", "finishTransition"));
 	}
 	
 	void finishTransition() {
@@ -43,7 +43,7 @@ public class PauseFadeInScript : MonoBehaviour {
 		if(transitioning) return;
 		transitioning = true;
 		print ("fadeout");
-		iTween.ValueTo(gameObject, iTween.Hash("from", ColorTo, "to", Color.clear, "onupdate", "UpdateColor", "time", 0.5f, "ignoretimescale", true, "oncomplete", "finishTransition"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", dimColor, "to", Color.clear, "onupdate", "UpdateColor", "time", 0.5f, "ignoretimescale", true, "oncomplete", "finishTransition"));
 	}
 	
 	// Update is called once per frame

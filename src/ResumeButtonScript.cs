@@ -36,13 +36,12 @@ public class ResumeButtonScript : MonoBehaviour {
 		}
 		
 		//Short-Circuit AND Operator
-		bool iTweenScript;
 		// An iTween component on the parent means the pause menu is still moving, so the keys are
 		// ignored until it stops.
-		iTweenScript	= transform.parent.GetComponent<iTween>() != null;
+		bool menuMoving = transform.parent.GetComponent<iTween>() != null;
 		// Keys only resume when the pause button is hidden, i.e. while paused, and no resume is
 		// already pending.
-		if(!pauseButton.activeSelf && !resumeScript.resume && !iTweenScript) {
+		if(!pauseButton.activeSelf && !resumeScript.resume && !menuMoving) {
 			if( Input.GetKeyDown(KeyCode.Menu) ) {
 				flurry.LogEvent("GameScene: Paused with \"Menu\" Button");
 				resumeScript.resume = true;

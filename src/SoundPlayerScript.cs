@@ -73,9 +73,9 @@ public class SoundPlayerScript : MonoBehaviour {
 			}
 		}
 		print ("No more audio sources! Adding more.");
-		AudioSource newAS = gameObject.AddComponent<AudioSource>();
+		AudioSource newSource = gameObject.AddComponent<AudioSource>();
 		audioSources = GetComponents<AudioSource>();
-		return newAS;
+		return newSource;
 	}
 	
 	/// <summary>

@@ -86,19 +86,19 @@ public class StoreItemsScript : MonoBehaviour {
 	{
 		// The field name must match a public field on this class exactly; reflection finds it by
 		// name, so renaming a field silently breaks lookups for that item.
-		List<string> li = (List<string>)GetType().GetField(item).GetValue(this);
+		List<string> itemData = (List<string>)GetType().GetField(item).GetValue(this);
 		print("GetCost(" + item + ")");
-		print(li);
-		foreach(string el in li)
+		print(itemData);
+		foreach(string entry in itemData)
 		{
-			print(el);
+			print(entry);
 		}
 		float cost;
 		try
 		{
 			// Index 0 holds the price string, e.g. "500" for bomb gives 500.0; an empty list lands
 			// in the catch and yields -1.
-			float.TryParse(li[0], out cost);
+			float.TryParse(itemData[0], out cost);
 		}
 		catch(System.ArgumentOutOfRangeException)
 		{

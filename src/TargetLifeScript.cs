@@ -188,18 +188,18 @@ public class TargetLifeScript : MonoBehaviour {
     void AwardCoins() {
         // Score is starting HP times the type value. Example: 3 HP bonus zombie with defaults
         // gives 3*5*10 = 150.
-        float minorBoost = initialHP * scoreAwarded;
-        globalVarScript.score += minorBoost;
+        float points = initialHP * scoreAwarded;
+        globalVarScript.score += points;
     }
     void ShowDamage(){
         Transform activeChild = GetActiveChild();
         Vector3 punch = new Vector3(-60f, 30, 0);
         // Existing punch and color tweens are removed first so repeated hits don't stack.
         Component[] tweens = activeChild.GetComponents(typeof(iTween));
-        foreach (iTween ituh in tweens)
-            Destroy(ituh);
-        ColorSetterScript tempColor = activeChild.GetComponent<ColorSetterScript>();
-        tempColor.DeleteAllTweens();
+        foreach (iTween tween in tweens)
+            Destroy(tween);
+        ColorSetterScript colorSetter = activeChild.GetComponent<ColorSetterScript>();
+        colorSetter.DeleteAllTweens();
         // No hit flash for a dead zombie.
         if (hp <= 0){
             return;
@@ -214,8 +214,8 @@ public class TargetLifeScript : MonoBehaviour {
     void UpdateZombieColor(Color newColor){
         // Throws if no child is active.
         Transform activeChild = GetActiveChild();
-        ColorSetterScript tempColor = activeChild.GetComponent<ColorSetterScript>();
-        tempColor.SetColor(newColor);
+        ColorSetterScript colorSetter = activeChild.GetComponent<ColorSetterScript>();
+        colorSetter.SetColor(newColor);
     }
 
     private void initPools() {

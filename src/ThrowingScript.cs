@@ -145,8 +145,8 @@ public class ThrowingScript : MonoBehaviour
                                     this.bombSpell = false;
                                     this.usingSpell = false;
                                 }
-                                GameObject newPrefab = Instantiate(thrownObj, swipeOrigin, this.transform.rotation) as GameObject;
-                                newPrefab.name = "Shuriken";
+                                GameObject projectile = Instantiate(thrownObj, swipeOrigin, this.transform.rotation) as GameObject;
+                                projectile.name = "Shuriken";
 
                                 swipeDest = Input.mousePosition;
                                 //Added Offset for center of phone
@@ -170,15 +170,15 @@ public class ThrowingScript : MonoBehaviour
                                     + projectedLocation.x, ((projectedHeight / 2) * swipeY / (swipeMidOffset.y))
                                     + 1.5f + projectedLocation.y, projectedLocation.z
                                     );
-                                newPrefab.transform.LookAt(projectedFinger);
+                                projectile.transform.LookAt(projectedFinger);
 
-                                newPrefab.rigidbody.AddRelativeForce(Vector3.forward * throwForce);
+                                projectile.rigidbody.AddRelativeForce(Vector3.forward * throwForce);
                                 // Spin about the local up axis is only visual; the zero torque
                                 // below adds nothing.
-                                newPrefab.rigidbody.AddRelativeTorque(Vector3.up * 2000f);
-                                newPrefab.rigidbody.AddRelativeTorque(0.0f, 0.0f, 0.0f);
+                                projectile.rigidbody.AddRelativeTorque(Vector3.up * 2000f);
+                                projectile.rigidbody.AddRelativeTorque(0.0f, 0.0f, 0.0f);
 
-                                newPrefab.transform.parent = projectileHolder.transform;
+                                projectile.transform.parent = projectileHolder.transform;
                             }
 
                         }

@@ -245,11 +245,11 @@ public class ThrownObjScript : MonoBehaviour
             }
         }
 
-        GameObject newPrefab = Instantiate(explosionSprite, this.transform.position, explosionSprite.transform.rotation) as GameObject;
-        newPrefab.name = "Explosion";
-        newPrefab.SetActive(true);
+        GameObject explosionObj = Instantiate(explosionSprite, this.transform.position, explosionSprite.transform.rotation) as GameObject;
+        explosionObj.name = "Explosion";
+        explosionObj.SetActive(true);
 
         // The explosion effect removes itself after 5 s.
-        Destroy(newPrefab, 5.0f);
+        Destroy(explosionObj, 5.0f);
     }
 }

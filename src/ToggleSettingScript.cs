@@ -9,7 +9,7 @@ public class ToggleSettingScript : MonoBehaviour {
 	public ToggleType toggleType;
 	public Sprite onSprite;
 	public Sprite offSprite;
-	private SpriteRenderer soundSprite;
+	private SpriteRenderer spriteRenderer;
 	public GameObject globalVarHolder;
 	public GameObject mainCamera;
 	public GlobalVarHolderScript globalVarScript;
@@ -21,8 +21,8 @@ public class ToggleSettingScript : MonoBehaviour {
 	void Start () {
 		globalVarHolder = GameObject.FindGameObjectWithTag("GVH");
 		globalVarScript = globalVarHolder.GetComponent<GlobalVarHolderScript>();
-		// Needs a SpriteRenderer on this object. Any other renderer type leaves soundSprite null.
-		soundSprite = renderer as SpriteRenderer;
+		// Needs a SpriteRenderer on this object. Any other renderer type leaves spriteRenderer null.
+		spriteRenderer = renderer as SpriteRenderer;
 		flurry = GameGlobals.getFlurryScript();
 		UpdateSprites();
 	}
@@ -34,11 +34,11 @@ public class ToggleSettingScript : MonoBehaviour {
 		{
 			if(globalVarScript.sound == true)
 			{
-				soundSprite.sprite = onSprite;
+				spriteRenderer.sprite = onSprite;
 			}
 			else
 			{
-				soundSprite.sprite = offSprite;
+				spriteRenderer.sprite = offSprite;
 			}
 		}
 		
@@ -46,11 +46,11 @@ public class ToggleSettingScript : MonoBehaviour {
 		{
 			if(globalVarScript.music == true)
 			{
-				soundSprite.sprite = onSprite;
+				spriteRenderer.sprite = onSprite;
 			}
 			else
 			{
-				soundSprite.sprite = offSprite;
+				spriteRenderer.sprite = offSprite;
 			}
 		}
 	}

@@ -119,8 +119,8 @@ public class ZombieScript : MonoBehaviour
         zombieChild.gameObject.SetActive(true);
 
         selfAnim = zombieChild.GetChild(0).GetComponent<Animator>();
-        ZombieAccessoriesScript zas = zombieChild.GetComponent<ZombieAccessoriesScript>();
-        zas.dynamite.SetActive(false);
+        ZombieAccessoriesScript accessories = zombieChild.GetComponent<ZombieAccessoriesScript>();
+        accessories.dynamite.SetActive(false);
 
         switch (zType)
         {
@@ -149,7 +149,7 @@ public class ZombieScript : MonoBehaviour
                 // is reused.
                 iTween.ScaleTo(this.gameObject, scaleVec, 3.0f);
 
-                zas.dynamite.SetActive(true);
+                accessories.dynamite.SetActive(true);
                 break;
             case ZombieType.Harmless:
                 lifeScript.SetHP(life);
@@ -162,8 +162,8 @@ public class ZombieScript : MonoBehaviour
         }
         lifeScript.InitZombie(zType);
 
-        ColorSetterScript cs = zombieChild.GetComponent<ColorSetterScript>();
-        cs.ResetColor();
+        ColorSetterScript colorSetter = zombieChild.GetComponent<ColorSetterScript>();
+        colorSetter.ResetColor();
 
         this.gameObject.SetActive(true);
         selfAnim.SetBool("walk", false);
@@ -266,8 +266,8 @@ public class ZombieScript : MonoBehaviour
                     gameScene.LoseLife(3);
                 else
                     gameScene.LoseLife(1);
-                TargetLifeScript ScriptVar = this.transform.GetComponent<TargetLifeScript>();
-                ScriptVar.DestroyTarget();
+                TargetLifeScript lifeScript = this.transform.GetComponent<TargetLifeScript>();
+                lifeScript.DestroyTarget();
 
             }
         }
@@ -278,8 +278,8 @@ public class ZombieScript : MonoBehaviour
             {
                 if (movesLeft == 0)
                 {
-                    TargetLifeScript ScriptVar = this.transform.GetComponent<TargetLifeScript>();
-                    ScriptVar.DestroyTarget();
+                    TargetLifeScript lifeScript = this.transform.GetComponent<TargetLifeScript>();
+                    lifeScript.DestroyTarget();
                     return;
                 }
 

@@ -56,11 +56,11 @@ public class ZombieSpawnerScript : MonoBehaviour {
 		Gizmos.color = objectColor;
 		
 		//Cube
-		Vector3 cubePos = Vector3.one * 5.0f;
+		Vector3 cubeSize = Vector3.one * 5.0f;
 		Vector3 pos = transform.position;
 		// Lifts the 5-unit cube by half its height so it sits on the spawner's position.
-		pos.y += cubePos.y / 2.0f;
-		Gizmos.DrawWireCube(pos, cubePos);
+		pos.y += cubeSize.y / 2.0f;
+		Gizmos.DrawWireCube(pos, cubeSize);
 	
 	}
 
@@ -70,20 +70,20 @@ public class ZombieSpawnerScript : MonoBehaviour {
 	{
 		//Get a pooled zombie
 		ZombiePoolScript zpScript = zombiePool.GetComponent<ZombiePoolScript>();
-		Transform tempZomb = zpScript.GetZombie(false);
-		tempZomb.transform.position = transform.position;
+		Transform zombie = zpScript.GetZombie(false);
+		zombie.position = transform.position;
 		// Moving off the pool parent marks the zombie as taken for GetZombie.
-		tempZomb.parent = targetHolder;
+		zombie.parent = targetHolder;
 		
 		//Initalize aspects of zomb
-		ZombieScript zScript = tempZomb.GetComponent<ZombieScript>();
+		ZombieScript zScript = zombie.GetComponent<ZombieScript>();
 		// Health grows with level at half rate, at least 1; level 7 gives 3.
-		int h = globalVarScript.GetLevel() / 2;
-		if(h < 1)
+		int life = globalVarScript.GetLevel() / 2;
+		if(life < 1)
 		{
-			h = 1;
+			life = 1;
 		}
-		zScript.InitZombie(h, zType);
+		zScript.InitZombie(life, zType);
 		
 
 		if(envAnim)
@@ -92,9 +92,9 @@ public class ZombieSpawnerScript : MonoBehaviour {
 		}
 		
 		//Create some path to go to
-		List<Vector3> testPath = new List<Vector3>();
-		testPath.Add(SpawnToPos.position);
-		zScript.SetPath(testPath, true, true, 1.0f);
+		List<Vector3> spawnPath = new List<Vector3>();
+		spawnPath.Add(SpawnToPos.position);
+		zScript.SetPath(spawnPath, true, true, 1.0f);
 		// Restarts the countdown so repeated spawns keep the door open.
 		closeDoorTimer = 5.0f; //Close door after 5 seconds
 	}
