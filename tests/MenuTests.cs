@@ -18,7 +18,7 @@ public class MenuTests : GameTest
 		Host.Run(0.1f);
 	}
 
-	// Job 1: one GVH kept across loads, the doors slide 17 units aside, the analytics session starts.
+	// One GVH kept across loads, the doors slide 17 units aside, the analytics session starts.
 	[Fact]
 	public void MenuOpensWithOneGvhOpenDoorsAndAnalytics()
 	{
@@ -35,7 +35,7 @@ public class MenuTests : GameTest
 		Assert.Same(gvh, GameObject.FindGameObjectWithTag("GVH"));
 	}
 
-	// Job 2: nav buttons move the panels and log their press (Play shrinks while held), a tapped tab comes forward, Play opens the tutorial once, then the game.
+	// Nav buttons move the panels and log their press (Play shrinks while held), a tapped tab comes forward, Play opens the tutorial once, then the game.
 	[Fact]
 	public void NavButtonsTabsAndPlay()
 	{
@@ -73,7 +73,7 @@ public class MenuTests : GameTest
 		Assert.Equal("GameScene", Application.loadedLevelName);
 	}
 
-	// Job 3: sound and music toggles flip settings, sprites and the music source; clear data takes 21 taps.
+	// Sound and music toggles flip settings, sprites and the music source; clear data takes 21 taps.
 	[Fact]
 	public void SettingsTogglesAndClearData()
 	{
@@ -106,7 +106,7 @@ public class MenuTests : GameTest
 		Assert.Equal("", Gvh.equipThrownObj);
 	}
 
-	// Job 4: a shuriken bought with enough gold is paid, owned and equipped; too little gold drops the not-enough display in and out.
+	// A shuriken bought with enough gold is paid, owned and equipped; too little gold drops the not-enough display in and out.
 	[Fact]
 	public void StoreShurikenBuyAndNotEnough()
 	{
@@ -134,7 +134,7 @@ public class MenuTests : GameTest
 		Assert.Equal("1000", Text("StoreItem4Cost"));
 	}
 
-	// Job 5: a spell button opens the popup with its name; buying takes the cost, marks it owned and counts it (a shield has no count), the equipped shuriken stays; the close button shuts it.
+	// A spell button opens the popup with its name; buying takes the cost, marks it owned and counts it (a shield has no count), the equipped shuriken stays; the close button shuts it.
 	[Fact]
 	public void StoreSpellBuy()
 	{
@@ -181,7 +181,7 @@ public class MenuTests : GameTest
 		Assert.Equal(-2f, list.localPosition.y, 2);
 	}
 
-	// Job 6: the test aids add 200 gold a tap and 99 money a held frame; the test button opens the purchase scene; packs go unpaid.
+	// The test aids add 200 gold a tap and 99 money a held frame; the test button opens the purchase scene; packs go unpaid.
 	[Fact]
 	public void GoldAidsTestButtonAndUnpaidPacks()
 	{
@@ -228,7 +228,7 @@ public class MenuTests : GameTest
 		Near(Pos("SpellBuy") + new Vector3(0, 0, -10), Pos("NotEnoughDisplay"));
 	}
 
-	// Job 16: selecting the ScriptFinder with search ticked prints the PluginSetupScript, once per tick.
+	// Selecting the ScriptFinder with search ticked prints the PluginSetupScript, once per tick.
 	[Fact]
 	public void ScriptFinderPrintsPluginSetup()
 	{

@@ -45,7 +45,7 @@ public class PlayTests : GameTest
 		return Host.Log.Where(l => l.StartsWith(t)).Select(l => l.Substring(t.Length).TrimEnd('"')).ToArray();
 	}
 
-	[Fact] // 7: the tutorial's lines, throws and kills lead into the game
+	[Fact] // The tutorial's lines, throws and kills lead into the game
 	public void Tutorial_TeachesThrowingAndKillingThenOpensTheGame()
 	{
 		Load("TutorialScene");
@@ -78,7 +78,7 @@ public class PlayTests : GameTest
 		Assert.False(Gvh.isTutorial);
 	}
 
-	[Fact] // 8: zombies spawn while fewer than 3 + level are out and walk; one at the player costs a life and a heart; no lives ends the round
+	[Fact] // Zombies spawn while fewer than 3 + level are out and walk; one at the player costs a life and a heart; no lives ends the round
 	public void Round_ZombiesSpawnUpToTheCapAndWalkToThePlayerUntilTheGameIsOver()
 	{
 		Load("GameScene");
@@ -111,7 +111,7 @@ public class PlayTests : GameTest
 		Assert.True(Until(() => Application.loadedLevelName == "GameOverScene", 2));
 	}
 
-	[Fact] // 9: a swipe throws the equipped shuriken; hits flash and kill for points; a wall hit resets only the no-miss goal
+	[Fact] // A swipe throws the equipped shuriken; hits flash and kill for points; a wall hit resets only the no-miss goal
 	public void Throw_HitsFlashThenKillForPoints_AWallResetsOnlyTheNoMissGoal()
 	{
 		Arena();
@@ -150,7 +150,7 @@ public class PlayTests : GameTest
 		Assert.Equal(sources + 1, sound.GetComponents<AudioSource>().Length);
 	}
 
-	[Fact] // 10 and rule: bomb blast and kunai pierce, each for one throw; slow halves time; cooldowns grey and count; unowned stays off
+	[Fact] // Bomb blast and kunai pierce, each for one throw; slow halves time; cooldowns grey and count; unowned stays off
 	public void Spells_ArmOneThrowOrSlowTime_CoolDown_UnownedStaysDisabled()
 	{
 		Arena();
@@ -196,7 +196,7 @@ public class PlayTests : GameTest
 		Assert.False(GameObject.Find("ShieldSpell").collider.enabled);
 	}
 
-	[Fact] // 11: a thrown shuriken bursts a cannonball
+	[Fact] // A thrown shuriken bursts a cannonball
 	public void CannonBall_HitByAThrow_ExplodesAndIsGone()
 	{
 		Arena();
@@ -205,7 +205,7 @@ public class PlayTests : GameTest
 		Assert.NotNull(GameObject.Find("Explosion(Clone)"));
 	}
 
-	[Fact] // 12: the pause button and Escape stop time; resume by button or key once the menu has left
+	[Fact] // The pause button and Escape stop time; resume by button or key once the menu has left
 	public void Pause_ButtonOrEscape_StopsTime_ResumeBringsItBack()
 	{
 		Load("GameScene");
@@ -241,7 +241,7 @@ public class PlayTests : GameTest
 		Host.Run(1);
 	}
 
-	[Fact] // 13: the score is paid once, a beaten high score survives a restart, texts, leaderboard, tweet, buttons
+	[Fact] // The score is paid once, a beaten high score survives a restart, texts, leaderboard, tweet, buttons
 	public void GameOver_PaysTheScoreOnce_KeepsTheHighScore_SubmitsTweetsAndGoesOn()
 	{
 		string file = Path.GetTempFileName();
@@ -275,7 +275,7 @@ public class PlayTests : GameTest
 		finally { File.Delete(file); }
 	}
 
-	[Fact] // 14: the goals list, kills advancing the kill goals, a finished goal's gold and pop-up
+	[Fact] // The goals list, kills advancing the kill goals, a finished goal's gold and pop-up
 	public void Achievements_ListedWithReward_KillsAdvance_DoneGoalPaysAndPops()
 	{
 		Load("MenuScene");
@@ -297,7 +297,7 @@ public class PlayTests : GameTest
 		Assert.Equal("Kill 3 Zombies Without Missing.", GameObject.Find("AchvPop(Clone)").GetComponent<tk2dTextMesh>().text);
 	}
 
-	[Fact] // 15: target practice: targets rise, fall and walk; a quick swipe throws the equipped prefab; a hit target goes down
+	[Fact] // Target practice: targets rise, fall and walk; a quick swipe throws the equipped prefab; a hit target goes down
 	public void TargetPractice_TargetsPopAndWalk_AQuickSwipeThrowsTheEquippedShuriken()
 	{
 		Host.LoadScene("TargetScene");
@@ -336,7 +336,7 @@ public class PlayTests : GameTest
 		Assert.True(Until(() => !t1.gameObject.activeSelf, 1));
 	}
 
-	[Fact] // rules: a shielded hit costs nothing, one bigger than the lives left ends the round; a boss kill takes every zombie once; a suicide zombie spawns
+	[Fact] // Rules: a shielded hit costs nothing, one bigger than the lives left ends the round; a boss kill takes every zombie once; a suicide zombie spawns
 	public void Hits_ShieldTakesNothing_TooFewLivesEndTheRound_ABossKillTakesEveryZombieOnce()
 	{
 		Arena();
