@@ -20,28 +20,28 @@ static class Program
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
-			string[] a = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
-			if (a.Length == 0 || a[0].StartsWith("#")) continue;
-			if (a[0] == "quit") break;
-			try { Command(a, string.Join(" ", a, 1, a.Length - 1)); }
+			string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0 || words[0].StartsWith("#")) continue;
+			if (words[0] == "quit") break;
+			try { Command(words, string.Join(" ", words, 1, words.Length - 1)); }
 			catch (Exception e) { Console.WriteLine("error: " + e.Message); }
 		}
 		Host.Quit();
 		Console.WriteLine("quit: PlayerPrefs saved to PlayerPrefs.txt");
 	}
 
-	static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+	static float ParseFloat(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
-	static void Command(string[] a, string rest)
+	static void Command(string[] words, string rest)
 	{
-		switch (a[0])
+		switch (words[0])
 		{
 			case "tap":
 				Vector3 p = Scenes.Tap(rest);
 				Console.WriteLine("tapped " + rest + " at (" + p.x.ToString("F0") + ", " + p.y.ToString("F0") + ")");
 				break;
 			case "swipe":
-				Scenes.Swipe(F(a[1]), F(a[2]), F(a[3]), F(a[4]), a.Length > 5 ? F(a[5]) : 0.2f);
+				Scenes.Swipe(ParseFloat(words[1]), ParseFloat(words[2]), ParseFloat(words[3]), ParseFloat(words[4]), words.Length > 5 ? ParseFloat(words[5]) : 0.2f);
 				Console.WriteLine("swiped");
 				break;
 			case "key":
@@ -50,7 +50,7 @@ static class Program
 				Console.WriteLine("pressed " + rest);
 				break;
 			case "wait":
-				Host.Run(F(rest));
+				Host.Run(ParseFloat(rest));
 				Console.WriteLine("waited " + rest + " s, now in " + Application.loadedLevelName);
 				break;
 			case "load":

@@ -190,7 +190,7 @@ public static class Scenes
 			body.AddComponent<Renderer>();
 		}
 
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < Shurikens.Length; i++)
 		{
 			string name = "shuriken_0" + (i + 1);
 			Shurikens[i] = Projectile(name, Spell.Shuriken, false);
@@ -471,9 +471,9 @@ public static class Scenes
 		rt.pauseDisplay = Text("PauseText", menu, 0, 0, "Paused").gameObject;
 		rt.pauseButton = pause;
 		rt.pauseFader = fader.transform;
-		var rb = Box(Obj("ResumeButton", menu, 0, -3, 0), 6, 2, 0.2f, HudLayer).AddComponent<ResumeButtonScript>();
-		rb.pauseMenu = menu;
-		rb.pauseButton = pause;
+		var resume = Box(Obj("ResumeButton", menu, 0, -3, 0), 6, 2, 0.2f, HudLayer).AddComponent<ResumeButtonScript>();
+		resume.pauseMenu = menu;
+		resume.pauseButton = pause;
 		var pb = pause.AddComponent<PauseButtonScript>();
 		pb.pauseMenu = menu;
 		pb.gameScene = cam;

@@ -60,8 +60,8 @@ public class iTween : MonoBehaviour
 		t.type = type;
 		t.args = args;
 		t._name = args["name"] as string;
-		t.time = F(args, "time", 1f);
-		t.wait = F(args, "delay", 0f);
+		t.time = FloatArg(args, "time", 1f);
+		t.wait = FloatArg(args, "delay", 0f);
 		t.ease = args["easetype"] != null ? (EaseType)args["easetype"] : EaseType.easeOutExpo;
 		t.loop = args["looptype"] != null ? (LoopType)args["looptype"] : LoopType.none;
 		t.realTime = args["ignoretimescale"] is bool b && b;
@@ -76,7 +76,7 @@ public class iTween : MonoBehaviour
 		return c;
 	}
 
-	static float F(Hashtable h, string key, float def) { return h[key] != null ? Convert.ToSingle(h[key]) : def; }
+	static float FloatArg(Hashtable h, string key, float def) { return h[key] != null ? Convert.ToSingle(h[key]) : def; }
 
 	void Kill()
 	{
@@ -102,7 +102,7 @@ public class iTween : MonoBehaviour
 				path = pts.ToArray();
 				dist = new float[path.Length];
 				for (int i = 1; i < path.Length; i++) dist[i] = dist[i - 1] + Vector3.Distance(path[i - 1], path[i]);
-				if (args["speed"] != null) time = dist[dist.Length - 1] / F(args, "speed", 1f);
+				if (args["speed"] != null) time = dist[dist.Length - 1] / FloatArg(args, "speed", 1f);
 				break;
 			case "scale": from3 = transform.localScale; to3 = (Vector3)args["scale"]; break;
 			case "value":
@@ -122,7 +122,7 @@ public class iTween : MonoBehaviour
 				source = audio;
 				if (source == null) break;
 				vol0 = source.volume; pitch0 = source.pitch;
-				vol1 = F(args, "volume", vol0); pitch1 = F(args, "pitch", pitch0);
+				vol1 = FloatArg(args, "volume", vol0); pitch1 = FloatArg(args, "pitch", pitch0);
 				break;
 		}
 		if (args["onstart"] is string os) gameObject.SendMessage(os, SendMessageOptions.DontRequireReceiver);
@@ -166,7 +166,7 @@ public class iTween : MonoBehaviour
 			case "scale": transform.localScale = Lerp(from3, to3, u); break;
 			case "value":
 				if (!(args["onupdate"] is string ou)) break;
-				object v = args["from"] is Color ? Lerp(fromC, toC, u) : (object)(fromF + (toF - fromF) * u);
+				object v = args["from"] is Color ? Lerp(fromC, toC, u) : fromF + (toF - fromF) * u;
 				gameObject.SendMessage(ou, v, SendMessageOptions.DontRequireReceiver);
 				break;
 			case "color":

@@ -41,8 +41,8 @@ public class PlayTests : GameTest
 
 	static string[] Thrown()
 	{
-		const string t = "Flurry Event: \"GameScene: Throwing ";
-		return Host.Log.Where(l => l.StartsWith(t)).Select(l => l.Substring(t.Length).TrimEnd('"')).ToArray();
+		const string prefix = "Flurry Event: \"GameScene: Throwing ";
+		return Host.Log.Where(l => l.StartsWith(prefix)).Select(l => l.Substring(prefix.Length).TrimEnd('"')).ToArray();
 	}
 
 	[Fact] // The tutorial's lines, throws and kills lead into the game
@@ -83,15 +83,15 @@ public class PlayTests : GameTest
 	{
 		Load("GameScene");
 		for (int i = 0; i < 3; i++) Spawn("SpawnerFront" + (i % 2 + 1), ZT.Cant_Move);
-		int lastN = 1, lastAll = 4, spawns = 0;
+		int lastNormal = 1, lastTotal = 4, spawns = 0;
 		bool atMover = false;
 		Func<bool, bool> watch = done =>
 		{
 			var zs = Zombies();
 			var normal = zs.Where(z => z.GetComponent<ZombieScript>().zombieType == ZT.Normal).ToArray();
-			if (normal.Length > lastN) { Assert.InRange(lastAll, 0, 2 + Gvh.GetLevel()); spawns++; }
-			lastN = normal.Length;
-			lastAll = zs.Length;
+			if (normal.Length > lastNormal) { Assert.InRange(lastTotal, 0, 2 + Gvh.GetLevel()); spawns++; }
+			lastNormal = normal.Length;
+			lastTotal = zs.Length;
 			atMover |= normal.Any(z => GameObject.FindGameObjectsWithTag("Movers").Any(m => m.transform.position == z.transform.position));
 			return done;
 		};
@@ -326,7 +326,7 @@ public class PlayTests : GameTest
 			}
 			return period[0] > 0 && period[1] > 0;
 		}, 30));
-		Assert.True(Mathf.Max(period[0], period[1]) > 6);
+		Assert.True(Mathf.Max(period[0], period[1]) > standing[0].popupDuration);
 		Assert.True(Until(() => !standing[0].isUp, 30));
 		Assert.True(Until(() => standing[0].isUp, 4));
 		Assert.True(Until(() => t1.position.y > 0.9f, 4));
